@@ -13,7 +13,7 @@ public class MenuPause : MonoBehaviour
         // state they expect.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (gameIsPaused)
+            if (!gameIsPaused)
             {
                 Paused();
             }
@@ -26,8 +26,7 @@ public class MenuPause : MonoBehaviour
 
     public void Paused()
     {
-        // Here a true flag means the menu is hidden, so showing it flips the flag to false.
-        if (gameIsPaused)
+        if (!gameIsPaused)
         {
             pauseMenuUI.SetActive(true);
             // A timeScale of 0 stops deltaTime-based movement, physics and WaitForSeconds
@@ -39,7 +38,7 @@ public class MenuPause : MonoBehaviour
 
     public void Resume()
     {
-        if (!gameIsPaused)
+        if (gameIsPaused)
         {
             pauseMenuUI.SetActive(false);
             Time.timeScale = 1f;
