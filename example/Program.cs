@@ -116,11 +116,11 @@ public static class Program
         }
     }
 
-    static bool Shown(Component c) => c != null && Engine.objects.Contains(c.gameObject) && c.gameObject.activeSelf;
+    static bool Shown(GameObject screen) => Engine.objects.Contains(screen) && screen.activeSelf;
 
-    static string Click(Component button, Action click)
+    static string Click(GameObject screen, Action click)
     {
-        if (!Shown(button))
+        if (!Shown(screen))
         {
             return "that button is not on the screen";
         }
@@ -144,21 +144,21 @@ public static class Program
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (w.FirstOrDefault())
         {
-            case "play": return Click(menu, () => menu.play());
-            case "quit": return Shown(menu) ? Click(menu, () => menu.quit()) : Click(retry, () => retry.quit());
-            case "retry": return Click(retry, () => retry.retry());
-            case "resume": return Click(pause?.pauseMenuUI.transform, () => pause.Resume());
-            case "menu": return Click(pause?.pauseMenuUI.transform, () => pause.returnMainMenu());
+            case "play": return Click(menu?.gameObject, () => menu.play());
+            case "quit": return Shown(menu?.gameObject) ? Click(menu.gameObject, () => menu.quit()) : Click(retry?.gameObject, () => retry.quit());
+            case "retry": return Click(retry?.gameObject, () => retry.retry());
+            case "resume": return Click(pause?.pauseMenuUI, () => pause.Resume());
+            case "menu": return Click(pause?.pauseMenuUI, () => pause.returnMainMenu());
             case "Escape":
                 Input.pressed.Add(KeyCode.Escape);
                 return Frames(1);
         }
-        KeyCode[] keys = w.SkipLast(1).Where(k => k != "wait").Select(k => Enum.TryParse(k, out KeyCode key) ? key : KeyCode.Escape).ToArray();
-        if (w.Length < 2 || keys.Contains(KeyCode.Escape) || !int.TryParse(w[^1], out int frames))
+        string[] keys = w.SkipLast(1).Where(k => k != "wait").ToArray();
+        if (w.Length < 2 || !int.TryParse(w[^1], out int frames) || keys.Any(k => k.Length != 1 || !"ZQSD".Contains(k)))
         {
             return "lines: keys and frames (D 30, Z D 10), Escape, wait N, play, quit, retry, resume, menu";
         }
-        Input.held.UnionWith(keys);
+        Input.held.UnionWith(keys.Select(Enum.Parse<KeyCode>));
         return Frames(frames);
     }
 
@@ -173,7 +173,7 @@ public static class Program
         }
         Color c = bar.barre.color;
         return $"{scene} | hero {P(hero)} hp {hero.hp} {(hero.sprite.enabled ? "visible" : "hidden")} | bar {bar.slider.value} ({c.r:0.00}, {c.g:0.00}, {c.b:0.00})"
-            + $" | gems {counter.nbrRubisText.text} | enemy {P(enemy)} | camera {P(cam)} | pause {(Shown(pause.pauseMenuUI.transform) ? "shown" : "hidden")}"
-            + $" | game over {(Shown(retry) ? "shown" : "hidden")} | time {Time.timeScale} | fade {fade.GetComponent<Image>().color.a:0.000}";
+            + $" | gems {counter.nbrRubisText.text} | enemy {P(enemy)} | camera {P(cam)} | pause {(Shown(pause.pauseMenuUI) ? "shown" : "hidden")}"
+            + $" | game over {(Shown(over.GameOver) ? "shown" : "hidden")} | time {Time.timeScale} | fade {fade.GetComponent<Image>().color.a:0.000}";
     }
 }
