@@ -116,11 +116,9 @@ public static class Program
         }
     }
 
-    static bool Shown(GameObject screen) => Engine.objects.Contains(screen) && screen.activeSelf;
-
     static string Click(GameObject screen, Action click)
     {
-        if (!Shown(screen))
+        if (!Engine.Live(screen))
         {
             return "that button is not on the screen";
         }
@@ -145,7 +143,7 @@ public static class Program
         switch (w.FirstOrDefault())
         {
             case "play": return Click(menu?.gameObject, () => menu.play());
-            case "quit": return Shown(menu?.gameObject) ? Click(menu.gameObject, () => menu.quit()) : Click(retry?.gameObject, () => retry.quit());
+            case "quit": return Engine.Live(menu?.gameObject) ? Click(menu.gameObject, () => menu.quit()) : Click(retry?.gameObject, () => retry.quit());
             case "retry": return Click(retry?.gameObject, () => retry.retry());
             case "resume": return Click(pause?.pauseMenuUI, () => pause.Resume());
             case "menu": return Click(pause?.pauseMenuUI, () => pause.returnMainMenu());
@@ -167,13 +165,17 @@ public static class Program
     public static string Status()
     {
         string scene = SceneManager.GetActiveScene().name;
-        if (Application.hasQuit || !Engine.objects.Contains(hero?.gameObject))
+        if (Application.hasQuit)
         {
-            return Application.hasQuit ? "quit" : scene;
+            return "quit";
+        }
+        if (!Engine.objects.Contains(hero?.gameObject))
+        {
+            return scene;
         }
         Color c = bar.barre.color;
         return $"{scene} | hero {P(hero)} hp {hero.hp} {(hero.sprite.enabled ? "visible" : "hidden")} | bar {bar.slider.value} ({c.r:0.00}, {c.g:0.00}, {c.b:0.00})"
-            + $" | gems {counter.nbrRubisText.text} | enemy {P(enemy)} | camera {P(cam)} | pause {(Shown(pause.pauseMenuUI) ? "shown" : "hidden")}"
-            + $" | game over {(Shown(over.GameOver) ? "shown" : "hidden")} | time {Time.timeScale} | fade {fade.GetComponent<Image>().color.a:0.000}";
+            + $" | gems {counter.nbrRubisText.text} | enemy {P(enemy)} | camera {P(cam)} | pause {(Engine.Live(pause.pauseMenuUI) ? "shown" : "hidden")}"
+            + $" | game over {(Engine.Live(over.GameOver) ? "shown" : "hidden")} | time {Time.timeScale} | fade {fade.GetComponent<Image>().color.a:0.000}";
     }
 }

@@ -96,7 +96,8 @@ public static class Engine
     internal static void Send(Component c, string message, params object[] args) =>
         c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, args);
 
-    static bool Live(GameObject g) => objects.Contains(g) && g.activeSelf;
+    // Whether the object is in a loaded scene and active.
+    public static bool Live(GameObject g) => objects.Contains(g) && g.activeSelf;
 
     static void SendAll(IEnumerable<GameObject> to, string message, params object[] args)
     {
